@@ -1,7 +1,6 @@
 // The host's part that Unity plays for the game: builds the objects that the scenes would hold,
 // runs the frames and hands in input read from standard input, one command a line (see README.md).
 using System;
-using Object = UnityEngine.Object;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 public static class Host
 {

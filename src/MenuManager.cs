@@ -6,23 +6,12 @@ using System.Collections.Generic;
 /// screen below, unless the new one is a popup; each pop destroys the top screen and shows the one
 /// below again.
 /// </summary>
-public class MenuManager : MonoBehaviour {
+public class MenuManager : Singleton<MenuManager> {
 
 	// One prefab per GameState that has a screen, found by its BaseMenu.state.
 	public List<BaseMenu> menuPrefabs;
 
 	List<BaseMenu> menuStack = new List<BaseMenu> ();
-
-	static MenuManager _instance = null;
-
-	public static MenuManager Instance {
-		get {
-			if (_instance == null) {
-				_instance = FindObjectOfType(typeof(MenuManager)) as MenuManager;
-			}
-			return _instance;
-		}
-	}
 
 	// Use this for initialization
 	void Start () {

@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 center, size;
+        public Vector3 size;
     }
 
     public enum KeyCode { Escape }
@@ -152,7 +152,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeSelf { get; internal set; } = true;
         public bool activeInHierarchy => !destroyed && activeSelf && (transform.parent == null ? !isPrefab : transform.parent.gameObject.activeInHierarchy);
         internal bool inPrefab => transform.parent == null ? isPrefab : transform.parent.gameObject.inPrefab;
@@ -286,7 +285,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         public Vector3 localPosition, localScale = Vector3.one, eulerAngles;
         internal Transform parentTransform;
@@ -313,8 +312,6 @@ namespace UnityEngine
         }
 
         public void Rotate(float xAngle, float yAngle, float zAngle) { eulerAngles += new Vector3(xAngle, yAngle, zAngle); }
-
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
     public class RectTransform : Transform { }
@@ -323,7 +320,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public Bounds bounds => new Bounds { center = transform.position, size = transform.localScale };
+        public Bounds bounds => new Bounds { size = transform.localScale };
     }
 
     public class SpriteRenderer : Renderer
@@ -341,7 +338,7 @@ namespace UnityEngine
     {
         public float gravityScale = 1;
         public bool isKinematic;
-        public float velocityY;
+        float velocityY;
 
         internal void Fall(float deltaTime)
         {
@@ -366,7 +363,6 @@ namespace UnityEngine
     /// <summary>Plays nothing; isPlaying follows Play and Stop.</summary>
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public bool isPlaying;
 
         public void Play() { isPlaying = true; }
@@ -523,7 +519,8 @@ namespace UnityEngine
 
         internal static void Resume(Routine routine)
         {
-            if (!routine.steps.MoveNext()) return;
+            // A step that turned its own object off ends the coroutine, as any turning off does.
+            if (!routine.steps.MoveNext() || !routine.owner.gameObject.activeInHierarchy) return;
             routine.frame = frame;
             routine.at = routine.steps.Current is WaitForSeconds wait ? time + wait.seconds : 0;
             routines.Add(routine);
