@@ -76,6 +76,8 @@ public class JobTests : Play
         Assert.Equal(0.4f, Fill, 3);
         Do("Cotton OnTriggerEnter2D DropsTreat1 7", "wait 0.4");
         Assert.Equal(0f, Alpha("DropsTreat1"));
+        // AllDone turns the cotton's collider off, so no later contact restarts cottonDone.
+        Assert.False(Get<BoxCollider2D>("Cotton").enabled);
         Assert.Equal(GamePlay.TreatmentMode.Treatment1, Treatment);
         Do("wait 0.2");
         Assert.Equal(GamePlay.TreatmentMode.Treatment2, Treatment);
