@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
 
-/// <summary>One test for each job of the game, run from the example's scene on typed input.</summary>
-public class JobTests : Play
+/// <summary>One test for each part of the game, run from the example's scene on typed input.</summary>
+public class GameTests : Play
 {
     [Fact]
     public void Start_KeepsOneGameManagerLoadsThePartsAndBringsInTheMainMenu()
